@@ -1,0 +1,46 @@
+using UnityEngine;
+
+public class Move_Scr : MonoBehaviour {
+
+    public string joy_Move;
+    public int moveMouse;
+
+    public string joy_Rot;
+    public int rotMouse;
+
+	// Use this for initialization
+	void Start () {
+        joy_Move = "Up";
+        joy_Rot = "Up";
+	}
+	
+    
+	// Update is called once per frame
+	void Update () {
+		if (joy_Move == "Down"){
+            GameObject.Find("MoveHandle").transform.position = Input.GetTouch(1).position;
+        }
+
+        if (joy_Rot == "Down"){
+
+        }
+	}
+
+    public void Move_Touched(string _state){
+        
+        print(_state);
+        joy_Move = _state;
+        moveMouse = Input.touches.Length;
+        print(moveMouse);
+
+    }
+
+    public void Rot_Touched(string _state){
+        
+        print(_state);
+        joy_Rot = _state;
+        rotMouse = Input.touches.Length;
+    }
+
+   
+}

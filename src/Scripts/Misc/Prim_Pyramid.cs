@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class Prim_Pyramid : MonoBehaviour 
+{
+
+	// Use this for initialization
+	void Start () 
+	{
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}
