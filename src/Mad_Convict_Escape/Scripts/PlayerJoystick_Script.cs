@@ -146,7 +146,7 @@ public class PlayerJoystick_Script : MonoBehaviour
                     weapon = "Subgun";
                     break;
 
-                case ("Dark Ninja"):
+                case ("Shadow Warrior"):
                     weapon = "SnakeBow";
                     break;
             }

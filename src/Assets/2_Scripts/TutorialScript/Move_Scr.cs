@@ -18,11 +18,11 @@ public class Move_Scr : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (joy_Move == "Down"){
-            GameObject.Find("MoveHandle").transform.position = Input.GetTouch(1).position;
+            GameObject.Find("MoveHandle").transform.position = Input.GetTouch(moveMouse - 1).position;
         }
 
         if (joy_Rot == "Down"){
-
+            GameObject.Find("RotHandle").transform.position = Input.GetTouch(rotMouse - 1).position;
         }
 	}
 

@@ -14,7 +14,7 @@ public class Audio_Script : MonoBehaviour {
 	
 	public void PlayWeaponSound (string weapType) {
 		if (weapType == "Handgun") {
-			
+			Play_Handgun_Shot ();
 		}
 	}
 	public void Play_Handgun_Shot(){

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Video_Scr : MonoBehaviour
+{
+    public long player_Coins;
+}

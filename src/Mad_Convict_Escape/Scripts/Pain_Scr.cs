@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Pain_Scr : MonoBehaviour
+{
+
+}
