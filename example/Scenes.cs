@@ -184,6 +184,17 @@ public static class Scenes
         info.AddComponent<PlayerInfo>();
         UI<Text>("PlayerInfo_Txt", info);
 
+        GameObject camButtons = Obj("CamButtons");
+        Pad("ZoomIn", camButtons, 0.92f, 0.7f);
+        Pad("ZoomOut", camButtons, 0.92f, 0.45f);
+        Pad("Cam_Left", camButtons, 0.08f, 0.88f);
+        Pad("Cam_Right", camButtons, 0.2f, 0.88f);
+        Pad("PauseButton", null, 0.5f, 0.9f);
+        Pad("MoveFrame", null, 0.15f, 0.25f);
+        Pad("MoveHandle", null, 0.15f, 0.25f);
+        Pad("RotFrame", null, 0.85f, 0.25f);
+        Pad("RotHandle", null, 0.85f, 0.25f);
+
         Obj("StartArea", null, "Untagged", 0, 0, -5);
         GameObject manager = Obj("PlayerManager");
         manager.AddComponent<PlayerManager>();
@@ -205,16 +216,6 @@ public static class Scenes
         GameObject cam = Obj("MainCamera", null, "MainCamera", 0, 15, -17);
         cam.AddComponent<Camera>().fieldOfView = 15;
         cam.AddComponent<CameraControl_Script>();
-        GameObject camButtons = Obj("CamButtons");
-        Pad("ZoomIn", camButtons, 0.92f, 0.7f);
-        Pad("ZoomOut", camButtons, 0.92f, 0.45f);
-        Pad("Cam_Left", camButtons, 0.08f, 0.88f);
-        Pad("Cam_Right", camButtons, 0.2f, 0.88f);
-        Pad("PauseButton", null, 0.5f, 0.9f);
-        Pad("MoveFrame", null, 0.15f, 0.25f);
-        Pad("MoveHandle", null, 0.15f, 0.25f);
-        Pad("RotFrame", null, 0.85f, 0.25f);
-        Pad("RotHandle", null, 0.85f, 0.25f);
 
         GameObject bolt = Obj("Bolt", null, "Bolt", 0, -50);
         bolt.AddComponent<SpriteRenderer>();
