@@ -71,7 +71,7 @@ namespace UnityEngine
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
 
-            foreach (GameObject g in objects.ToArray()) Wake(g);
+            foreach (GameObject g in objects.Where(g => g.transform.parent == null).ToArray()) Wake(g);
             for (Component c; (c = NextStart()) != null;) { c.started = true; Call(c, "Start"); }
             foreach (MonoBehaviour b in Running()) if (Runs(b)) Call(b, "Update");
             Move();

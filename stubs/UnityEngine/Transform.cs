@@ -11,7 +11,6 @@ namespace UnityEngine
         public Quaternion localRotation = Quaternion.identity;
         public Vector3 localScale = Vector3.one;
 
-        public int childCount { get { return children.Count; } }
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
         Vector3 lossyScale { get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); } }
 
