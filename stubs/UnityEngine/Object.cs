@@ -58,7 +58,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public Transform transform { get; private set; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -67,11 +66,10 @@ namespace UnityEngine
             inWorld = true;
             Host.objects.Add(this);
         }
-        GameObject(string name, bool inWorld) { this.name = name; }
+        GameObject(string name, bool detached) { this.name = name; }
 
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return active; } }
-        public bool activeInHierarchy { get { return active && inWorld && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+        internal bool activeInHierarchy { get { return active && inWorld && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
         public void SetActive(bool value)
         {
@@ -87,7 +85,7 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
-        public Component AddComponent(Type type)
+        internal Component AddComponent(Type type)
         {
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
                 if (GetComponent(req.m_Type0) == null) AddComponent(req.m_Type0);
@@ -97,7 +95,7 @@ namespace UnityEngine
             return c;
         }
 
-        public Component GetComponent(Type type) { return components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c)); }
+        internal Component GetComponent(Type type) { return components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c)); }
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
         public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
 

@@ -10,7 +10,7 @@ namespace UnityEngine
         public static float timeScale = 1f;
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
-        public static float time { get; internal set; }
+        internal static float time { get; set; }
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
