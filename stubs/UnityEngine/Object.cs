@@ -23,9 +23,12 @@ namespace UnityEngine
         public override bool Equals(object o) { return ReferenceEquals(this, o); }
         public override int GetHashCode() { return base.GetHashCode(); }
 
+        // The GameObject that an object is, or that a component sits on.
+        internal static GameObject Owner(Object obj) { return obj as GameObject ?? ((Component)obj).gameObject; }
+
         public static T Instantiate<T>(T original) where T : Object
         {
-            GameObject go = original as GameObject ?? ((Component)(Object)original).gameObject;
+            GameObject go = Owner(original);
             GameObject copy = go.Clone(null);
             copy.name = go.name + "(Clone)";
             copy.transform.SetPositionAndRotation(go.transform.position, go.transform.rotation);
@@ -36,7 +39,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             T copy = Instantiate(original);
-            ((copy as GameObject) ?? ((Component)(Object)copy).gameObject).transform.SetPositionAndRotation(position, rotation);
+            Owner(copy).transform.SetPositionAndRotation(position, rotation);
             return copy;
         }
 
@@ -45,8 +48,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target)
         {
-            GameObject go = target as GameObject ?? ((Component)target).gameObject;
-            go.transform.root.gameObject.keptOnLoad = true;
+            Owner(target).transform.root.gameObject.keptOnLoad = true;
         }
     }
 
