@@ -261,6 +261,7 @@ public static class Scenes
         for (int i = 1; i <= 4; i++)
         {
             GameObject door = Obj("Door_" + i, null, "Untagged", 20, 0, i * 5);
+            door.transform.localRotation = Quaternion.Euler(0, new[] { 0, 180, 90, 270 }[i - 1], 0);
             door.AddComponent<MeshRenderer>();
             door.AddComponent<Door_Scr>();
         }

@@ -7,7 +7,8 @@ namespace UnityEngine
         public float mass = 1f;
         public bool useGravity = true;
         internal Vector3 torque;
-        public void AddForce(Vector3 force) { velocity += force / mass; }
+        // Unity's default force mode: the force acts over one physics step of 0.02 s.
+        public void AddForce(Vector3 force) { velocity += force / mass * 0.02f; }
         public void AddTorque(Vector3 t) { torque += t; }
     }
 
