@@ -221,6 +221,22 @@ public class MenuTests : GameTest
         Get<SaveLoad_Scr>("SaveLoad").Load();
         Assert.Equal(40, Get<Video_Scr>("Video_Manager").player_Coins);
         Assert.True(Get<SaveLoad_Scr>("SaveLoad").boughtPly_3);
+        Get<SaveLoad_Scr>("SaveLoad").Save();
+
+        Open("Alley");
+        Assert.Equal("Ranger", Get<PlayerJoystick_Script>("MainPlayer").chosenPlyer);
+    }
+
+    [Fact]
+    public void ASaveThatFailsLeavesTheLastSaveFileWhole()
+    {
+        Save(50);
+        Open("Alley");
+        Find("MainPlayer").SetActive(false);
+        Assert.Throws<System.NullReferenceException>(() => Get<SaveLoad_Scr>("SaveLoad").Save());
+
+        Open("CharacterSelect_Scene");
+        Assert.Equal(50, Get<PlayerSelect_Scr>("CharacterSelect_Manager").ply_Coins);
     }
 
     [Fact]
@@ -232,12 +248,14 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void ASaveFileHoldingAnotherTypeIsRefused()
+    public void ASaveFileHoldingAnotherTypeIsRefusedAndANewSaveReplacesIt()
     {
         Directory.CreateDirectory(Data);
         using (FileStream file = File.Create(SaveFile)) new BinaryFormatter().Serialize(file, new ArrayList { 1 });
         Open("Video_Scene");
         Assert.Throws<SerializationException>(() => Get<SaveLoad_Scr>("SaveLoad").Load());
+        Get<SaveLoad_Scr>("SaveLoad").Save();
+        Get<SaveLoad_Scr>("SaveLoad").Load();
     }
 
     [Fact]

@@ -81,11 +81,18 @@ public class OtherTests : GameTest
         Host.Frame(Dt);
         Assert.Equal(new Vector3(100, 100, 0), Find("MoveHandle").transform.position);
 
-        Host.SetTouches(first, new Touch { position = new Vector2(300, 200), phase = TouchPhase.Began });
+        Host.SetTouches(first, new Touch { fingerId = 1, position = new Vector2(300, 200), phase = TouchPhase.Began });
         pads.Rot_Touched("Down");
         Host.Frame(Dt);
         Assert.Equal(new Vector3(100, 100, 0), Find("MoveHandle").transform.position);
         Assert.Equal(new Vector3(300, 200, 0), Find("RotHandle").transform.position);
+
+        // The first finger lifts while the second stays down and moves on.
+        Host.SetTouches(new Touch { phase = TouchPhase.Ended }, new Touch { fingerId = 1, position = new Vector2(300, 200) });
+        pads.Move_Touched("Up");
+        Host.SetTouches(new Touch { fingerId = 1, position = new Vector2(350, 250), phase = TouchPhase.Moved });
+        Host.Frame(Dt);
+        Assert.Equal(new Vector3(350, 250, 0), Find("RotHandle").transform.position);
     }
 
     [Fact]

@@ -66,7 +66,6 @@ namespace UnityEngine
 
         public void SetPositionAndRotation(Vector3 pos, Quaternion rot) { position = pos; rotation = rot; }
         public void Translate(Vector3 translation) { position += rotation * translation; }
-        public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
         public void LookAt(Transform target) { rotation = Quaternion.LookRotation(target.position - position); }
 
         public void RotateAround(Vector3 point, Vector3 axis, float angle)

@@ -18,11 +18,11 @@ public class Move_Scr : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (joy_Move == "Down"){
-            GameObject.Find("MoveHandle").transform.position = Input.GetTouch(moveMouse - 1).position;
+            GameObject.Find("MoveHandle").transform.position = System.Array.Find(Input.touches, t => t.fingerId == moveMouse).position;
         }
 
         if (joy_Rot == "Down"){
-            GameObject.Find("RotHandle").transform.position = Input.GetTouch(rotMouse - 1).position;
+            GameObject.Find("RotHandle").transform.position = System.Array.Find(Input.touches, t => t.fingerId == rotMouse).position;
         }
 	}
 
@@ -30,7 +30,7 @@ public class Move_Scr : MonoBehaviour {
         
         print(_state);
         joy_Move = _state;
-        moveMouse = Input.touches.Length;
+        moveMouse = Input.GetTouch(Input.touchCount - 1).fingerId;
         print(moveMouse);
 
     }
@@ -39,7 +39,7 @@ public class Move_Scr : MonoBehaviour {
         
         print(_state);
         joy_Rot = _state;
-        rotMouse = Input.touches.Length;
+        rotMouse = Input.GetTouch(Input.touchCount - 1).fingerId;
     }
 
    

@@ -75,14 +75,14 @@ public class Bolt_scr : MonoBehaviour {
                 } else if (rb_Ch == 3) {
                     deadZomb.GetComponent<Rigidbody>().AddTorque(transform.right*impact);
                 } else if (rb_Ch == 4) {
-                    deadZomb.GetComponent<Rigidbody>().velocity = transform.TransformDirection(-transform.forward * impact);
+                    deadZomb.GetComponent<Rigidbody>().velocity = -transform.forward * impact;
                 } else if (rb_Ch == 5) {
-                    deadZomb.GetComponent<Rigidbody>().velocity = transform.TransformDirection(-transform.forward * impact);
+                    deadZomb.GetComponent<Rigidbody>().velocity = -transform.forward * impact;
 
                 } else if (rb_Ch == 6) {
                     int rb_Ch2 = Random.Range(0, 2);
 
-                    deadZomb.GetComponent<Rigidbody>().velocity = transform.TransformDirection(-transform.forward * impact);
+                    deadZomb.GetComponent<Rigidbody>().velocity = -transform.forward * impact;
                     if (rb_Ch2 == 0) {
                         deadZomb.GetComponent<Rigidbody>().AddTorque(-transform.forward * impact);
                     } else if (rb_Ch2 == 1) {
@@ -117,7 +117,7 @@ public class Bolt_scr : MonoBehaviour {
             GetComponent<Rigidbody>().velocity = Vector3.zero;
             Destroy(GetComponent<Rigidbody>());
             transform.SetParent(other.transform, true);
-            other.GetComponent<Rigidbody>().velocity = transform.TransformDirection(-transform.forward * 10);
+            other.GetComponent<Rigidbody>().velocity = -transform.forward * 10;
         }
 
     }

@@ -12,6 +12,7 @@ public class SaveLoad_Scr : MonoBehaviour
     public bool boughtPly_1 = true, boughtPly_2, boughtPly_3, boughtPly_4, boughtPly_5, boughtPly_6, boughtPly_7, boughtPly_8,
                 boughtPly_9, boughtPly_10, boughtPly_11, boughtPly_12, boughtPly_13, boughtPly_14, boughtPly_15, boughtPly_16,
                 boughtPly_17, boughtPly_18, boughtPly_19, boughtPly_20, boughtPly_21, boughtPly_22, boughtPly_23;
+    public string chosenCharacter;
 
     /*only lets the save file bring back the game's own data types*/
     private sealed class SaveDataBinder : SerializationBinder
@@ -42,7 +43,7 @@ public class SaveLoad_Scr : MonoBehaviour
         if (thisScene_Name != "Tutorial_Scene")
         {
             BinaryFormatter formatter = new BinaryFormatter();
-            FileStream fileStream = File.Create(Application.persistentDataPath + "/SystemsPart.prt");
+            MemoryStream memoryStream = new MemoryStream();
 
             Tutorial_Manager systemData = new Tutorial_Manager();
 
@@ -82,6 +83,7 @@ public class SaveLoad_Scr : MonoBehaviour
             else if (thisScene_Name == "Video_Scene")
             {
                 systemData.plyCoins = GameObject.Find("Video_Manager").GetComponent<Video_Scr>().player_Coins;
+                systemData.chosenCharacter = chosenCharacter;
                 systemData.boughtPly_1 = boughtPly_1;
                 systemData.boughtPly_2 = boughtPly_2;
                 systemData.boughtPly_3 = boughtPly_3;
@@ -137,8 +139,8 @@ public class SaveLoad_Scr : MonoBehaviour
 
             }
 
-            formatter.Serialize(fileStream, systemData);
-            fileStream.Close();
+            formatter.Serialize(memoryStream, systemData);
+            File.WriteAllBytes(Application.persistentDataPath + "/SystemsPart.prt", memoryStream.ToArray());
         }
     }
 
@@ -148,9 +150,8 @@ public class SaveLoad_Scr : MonoBehaviour
         {
             BinaryFormatter formatter = new BinaryFormatter();
             formatter.Binder = new SaveDataBinder();
-            FileStream fileStream = File.Open(Application.persistentDataPath + "/SystemsPart.prt", FileMode.Open);
-            Tutorial_Manager systemData = (Tutorial_Manager)formatter.Deserialize(fileStream);
-            fileStream.Close();
+            MemoryStream memoryStream = new MemoryStream(File.ReadAllBytes(Application.persistentDataPath + "/SystemsPart.prt"));
+            Tutorial_Manager systemData = (Tutorial_Manager)formatter.Deserialize(memoryStream);
 
             /*CHARACTER SELECTION SAVES*/
             if (thisScene_Name == "CharacterSelect_Scene")
@@ -195,6 +196,7 @@ public class SaveLoad_Scr : MonoBehaviour
             else if (thisScene_Name == "Video_Scene")
             {
                 GameObject.Find("Video_Manager").GetComponent<Video_Scr>().player_Coins = systemData.plyCoins;
+                chosenCharacter = systemData.chosenCharacter;
                 boughtPly_1 = systemData.boughtPly_1;
                 boughtPly_2 = systemData.boughtPly_2;
                 boughtPly_3 = systemData.boughtPly_3;
