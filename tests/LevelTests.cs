@@ -4,7 +4,7 @@ using UnityEngine.AI;
 using UnityEngine.UI;
 using Xunit;
 
-// J10-J24: a level, run frame by frame with touches and trigger messages.
+// A level, run frame by frame with touches and trigger messages.
 public class LevelTests : GameTest
 {
     static GameObject Player { get { return Find("MainPlayer"); } }

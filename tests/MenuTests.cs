@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J1-J9 and J33: the main menu, the character select and the save.
+// The main menu, the character select and the save.
 public class MenuTests : GameTest
 {
     static string Text(string name) { return Get<Text>(name).text; }

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J25-J32: the tutorial and the other scripts.
+// The tutorial and the other scripts.
 public class OtherTests : GameTest
 {
     [Fact]
