@@ -65,7 +65,7 @@ public class PlayerManager : MonoBehaviour
                         CoinsAdd = null;
                     }
 
-                    GameObject coinMinus = Instantiate(GameObject.Find("CoinMinus")) as GameObject;
+                    GameObject coinMinus = Instantiate(GameObject.Find("CoinMinus"));
                     coinMinus.name = "coinMinus_Clone";
                     coinMinus.transform.SetParent(GameObject.Find("Canvas").transform, false);
                     coinMinus.transform.position = GameObject.Find("CoinPos").transform.position;
@@ -79,7 +79,7 @@ public class PlayerManager : MonoBehaviour
                     Vector3 pos_ = GameObject.Find("MainPlayer").transform.position;
                     Vector3 pos_pos_Image = GameObject.Find("MainCamera").GetComponent<Camera>().WorldToScreenPoint(pos_); ;
 
-                    GameObject _plyrPain = Instantiate(playerPain) as GameObject;
+                    GameObject _plyrPain = Instantiate(playerPain);
                     _plyrPain.transform.SetParent(GameObject.Find("Canvas").transform);
                     _plyrPain.transform.position = pos_pos_Image;
                     _plyrPain.name = "PainClone";
@@ -105,7 +105,7 @@ public class PlayerManager : MonoBehaviour
                 Destroy(GameObject.Find("coinMinus_Clone"));
             }
             Vector3 coinPos = GameObject.Find("CoinPos").transform.position;
-            GameObject coinAdd = Instantiate(GameObject.Find("CoinAdd")) as GameObject;
+            GameObject coinAdd = Instantiate(GameObject.Find("CoinAdd"));
             coinAdd.name = "coinAdd_Clone";
             coinAdd.transform.SetParent(GameObject.Find("Canvas").transform, false);
             coinAdd.tag = "Coin_Add";

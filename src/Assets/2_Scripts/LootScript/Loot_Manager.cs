@@ -14,7 +14,7 @@ public class Loot_Manager : MonoBehaviour {
         GameObject lootMainObj = GameObject.Find("LootMain");
 
         for (int i=0; i<lootCount; i++){
-            GameObject lootPrefab = Instantiate(lootMainObj) as GameObject;
+            GameObject lootPrefab = Instantiate(lootMainObj);
 
             lootPrefab.transform.SetPositionAndRotation(lootPoints[i].transform.position, lootPoints[i].transform.rotation);
             lootPrefab.name = "LootMark";
