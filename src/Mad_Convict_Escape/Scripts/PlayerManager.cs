@@ -39,13 +39,11 @@ public class PlayerManager : MonoBehaviour
 
     public void PlayersCoins(string _state, int _amt)
     {
-        int Player_Amount = _amt;
-
         if (_state == "Decrease")
         {
             if (ply_Coins > 0)
             {
-                ply_Coins -= Player_Amount;
+                ply_Coins -= _amt;
                 if (ply_Coins > 0)
                 {
                     if (GameObject.Find("coinMinus_Clone") != null)
@@ -77,7 +75,7 @@ public class PlayerManager : MonoBehaviour
                     }
                     GameObject playerPain = GameObject.Find("PlayerPain");
                     Vector3 pos_ = GameObject.Find("MainPlayer").transform.position;
-                    Vector3 pos_pos_Image = GameObject.Find("MainCamera").GetComponent<Camera>().WorldToScreenPoint(pos_); ;
+                    Vector3 pos_pos_Image = GameObject.Find("MainCamera").GetComponent<Camera>().WorldToScreenPoint(pos_);
 
                     GameObject _plyrPain = Instantiate(playerPain);
                     _plyrPain.transform.SetParent(GameObject.Find("Canvas").transform);
@@ -188,7 +186,7 @@ public class PlayerManager : MonoBehaviour
 
             CoinsAdd = null;
             StartCoroutine(Destroy_AddCoins());
-            ply_Coins += Player_Amount;
+            ply_Coins += _amt;
             Show_PlayerStatus();
 
         }

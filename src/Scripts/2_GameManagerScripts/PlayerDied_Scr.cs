@@ -13,7 +13,7 @@ public class PlayerDied_Scr : MonoBehaviour
 		if (GameObject.Find ("PainClone") != null) {
 			Destroy (GameObject.Find ("PainClone"));
 		}
-		if (GameObject.Find ("coinAdd_Clone") != null && GameObject.Find ("coinAdd_Clone") != null) {
+		if (GameObject.Find ("coinAdd_Clone") != null) {
 			GameObject[] _coinAddObjects = GameObject.FindGameObjectsWithTag ("Coin_Add");
 			foreach (GameObject _coinAdd in _coinAddObjects) 
 			{

@@ -176,9 +176,8 @@ public class EnemyManager_Scr : MonoBehaviour {
         }
 
         //Disable Some Zombs
-        int remove = maxZombLimit;
         int zomCount = zombs.Count;
-        for (int x = zomCount - 1; x > remove - 1; x--) {
+        for (int x = zomCount - 1; x > maxZombLimit - 1; x--) {
            zombs[x].SetActive(false);
         }
     }
