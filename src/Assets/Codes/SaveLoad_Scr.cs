@@ -50,34 +50,34 @@ public class SaveLoad_Scr : MonoBehaviour
             /*CHARACTER SELECTION SAVES*/
             if (thisScene_Name == "CharacterSelect_Scene")
             {
-                PlayerSelect_Scr characterSelectCoin = GameObject.Find("CharacterSelect_Manager").GetComponent<PlayerSelect_Scr>();
-                systemData.plyCoins = characterSelectCoin.ply_Coins;
+                PlayerSelect_Scr playerSelect_Scr = GameObject.Find("CharacterSelect_Manager").GetComponent<PlayerSelect_Scr>();
+                systemData.plyCoins = playerSelect_Scr.ply_Coins;
 
-                systemData.boughtPly_1 = characterSelectCoin.bought_ply_1;
-                systemData.boughtPly_2 = characterSelectCoin.bought_ply_2;
-                systemData.boughtPly_3 = characterSelectCoin.bought_ply_3;
-                systemData.boughtPly_4 = characterSelectCoin.bought_ply_4;
-                systemData.boughtPly_5 = characterSelectCoin.bought_ply_5;
-                systemData.boughtPly_6 = characterSelectCoin.bought_ply_6;
-                systemData.boughtPly_7 = characterSelectCoin.bought_ply_7;
-                systemData.boughtPly_8 = characterSelectCoin.bought_ply_8;
-                systemData.boughtPly_9 = characterSelectCoin.bought_ply_9;
-                systemData.boughtPly_10 = characterSelectCoin.bought_ply_10;
-                systemData.boughtPly_11 = characterSelectCoin.bought_ply_11;
-                systemData.boughtPly_12 = characterSelectCoin.bought_ply_12;
-                systemData.boughtPly_13 = characterSelectCoin.bought_ply_13;
-                systemData.boughtPly_14 = characterSelectCoin.bought_ply_14;
-                systemData.boughtPly_15 = characterSelectCoin.bought_ply_15;
-                systemData.boughtPly_16 = characterSelectCoin.bought_ply_16;
-                systemData.boughtPly_17 = characterSelectCoin.bought_ply_17;
-                systemData.boughtPly_18 = characterSelectCoin.bought_ply_18;
-                systemData.boughtPly_19 = characterSelectCoin.bought_ply_19;
-                systemData.boughtPly_20 = characterSelectCoin.bought_ply_20;
-                systemData.boughtPly_21 = characterSelectCoin.bought_ply_21;
-                systemData.boughtPly_22 = characterSelectCoin.bought_ply_22;
-                systemData.boughtPly_23 = characterSelectCoin.bought_ply_23;
+                systemData.boughtPly_1 = playerSelect_Scr.bought_ply_1;
+                systemData.boughtPly_2 = playerSelect_Scr.bought_ply_2;
+                systemData.boughtPly_3 = playerSelect_Scr.bought_ply_3;
+                systemData.boughtPly_4 = playerSelect_Scr.bought_ply_4;
+                systemData.boughtPly_5 = playerSelect_Scr.bought_ply_5;
+                systemData.boughtPly_6 = playerSelect_Scr.bought_ply_6;
+                systemData.boughtPly_7 = playerSelect_Scr.bought_ply_7;
+                systemData.boughtPly_8 = playerSelect_Scr.bought_ply_8;
+                systemData.boughtPly_9 = playerSelect_Scr.bought_ply_9;
+                systemData.boughtPly_10 = playerSelect_Scr.bought_ply_10;
+                systemData.boughtPly_11 = playerSelect_Scr.bought_ply_11;
+                systemData.boughtPly_12 = playerSelect_Scr.bought_ply_12;
+                systemData.boughtPly_13 = playerSelect_Scr.bought_ply_13;
+                systemData.boughtPly_14 = playerSelect_Scr.bought_ply_14;
+                systemData.boughtPly_15 = playerSelect_Scr.bought_ply_15;
+                systemData.boughtPly_16 = playerSelect_Scr.bought_ply_16;
+                systemData.boughtPly_17 = playerSelect_Scr.bought_ply_17;
+                systemData.boughtPly_18 = playerSelect_Scr.bought_ply_18;
+                systemData.boughtPly_19 = playerSelect_Scr.bought_ply_19;
+                systemData.boughtPly_20 = playerSelect_Scr.bought_ply_20;
+                systemData.boughtPly_21 = playerSelect_Scr.bought_ply_21;
+                systemData.boughtPly_22 = playerSelect_Scr.bought_ply_22;
+                systemData.boughtPly_23 = playerSelect_Scr.bought_ply_23;
 
-                systemData.chosenCharacter = characterSelectCoin.chosen_Character;
+                systemData.chosenCharacter = playerSelect_Scr.chosen_Character;
             }
             /*VIDEO SCENE WORK*/
             else if (thisScene_Name == "Video_Scene")
@@ -156,41 +156,41 @@ public class SaveLoad_Scr : MonoBehaviour
             /*CHARACTER SELECTION SAVES*/
             if (thisScene_Name == "CharacterSelect_Scene")
             { 
-                PlayerSelect_Scr characterSelectCoin = GameObject.Find("CharacterSelect_Manager").GetComponent<PlayerSelect_Scr>();
+                PlayerSelect_Scr playerSelect_Scr = GameObject.Find("CharacterSelect_Manager").GetComponent<PlayerSelect_Scr>();
                 if (systemData.plyCoins > 0)
                 {
-                    characterSelectCoin.ply_Coins = systemData.plyCoins;
+                    playerSelect_Scr.ply_Coins = systemData.plyCoins;
                 }
                 else if (systemData.plyCoins <= 0)
                 {
-                    characterSelectCoin.ply_Coins = characterSelectCoin.ply_Basic_Coins;
+                    playerSelect_Scr.ply_Coins = playerSelect_Scr.ply_Basic_Coins;
                 }
 
-                characterSelectCoin.bought_ply_1 = true;
-                characterSelectCoin.bought_ply_2 = systemData.boughtPly_2;
-                characterSelectCoin.bought_ply_3 = systemData.boughtPly_3;
-                characterSelectCoin.bought_ply_4 = systemData.boughtPly_4;
-                characterSelectCoin.bought_ply_5 = systemData.boughtPly_5;
-                characterSelectCoin.bought_ply_6 = systemData.boughtPly_6;
-                characterSelectCoin.bought_ply_7 = systemData.boughtPly_7;
-                characterSelectCoin.bought_ply_8 = systemData.boughtPly_8;
-                characterSelectCoin.bought_ply_9 = systemData.boughtPly_9;
-                characterSelectCoin.bought_ply_10 = systemData.boughtPly_10;
-                characterSelectCoin.bought_ply_11 = systemData.boughtPly_11;
-                characterSelectCoin.bought_ply_12 = systemData.boughtPly_12;
-                characterSelectCoin.bought_ply_13 = systemData.boughtPly_13;
-                characterSelectCoin.bought_ply_14 = systemData.boughtPly_14;
-                characterSelectCoin.bought_ply_15 = systemData.boughtPly_15;
-                characterSelectCoin.bought_ply_16 = systemData.boughtPly_16;
-                characterSelectCoin.bought_ply_17 = systemData.boughtPly_17;
-                characterSelectCoin.bought_ply_18 = systemData.boughtPly_18;
-                characterSelectCoin.bought_ply_19 = systemData.boughtPly_19;
-                characterSelectCoin.bought_ply_20 = systemData.boughtPly_20;
-                characterSelectCoin.bought_ply_21 = systemData.boughtPly_21;
-                characterSelectCoin.bought_ply_22 = systemData.boughtPly_22;
-                characterSelectCoin.bought_ply_23 = systemData.boughtPly_23;
+                playerSelect_Scr.bought_ply_1 = true;
+                playerSelect_Scr.bought_ply_2 = systemData.boughtPly_2;
+                playerSelect_Scr.bought_ply_3 = systemData.boughtPly_3;
+                playerSelect_Scr.bought_ply_4 = systemData.boughtPly_4;
+                playerSelect_Scr.bought_ply_5 = systemData.boughtPly_5;
+                playerSelect_Scr.bought_ply_6 = systemData.boughtPly_6;
+                playerSelect_Scr.bought_ply_7 = systemData.boughtPly_7;
+                playerSelect_Scr.bought_ply_8 = systemData.boughtPly_8;
+                playerSelect_Scr.bought_ply_9 = systemData.boughtPly_9;
+                playerSelect_Scr.bought_ply_10 = systemData.boughtPly_10;
+                playerSelect_Scr.bought_ply_11 = systemData.boughtPly_11;
+                playerSelect_Scr.bought_ply_12 = systemData.boughtPly_12;
+                playerSelect_Scr.bought_ply_13 = systemData.boughtPly_13;
+                playerSelect_Scr.bought_ply_14 = systemData.boughtPly_14;
+                playerSelect_Scr.bought_ply_15 = systemData.boughtPly_15;
+                playerSelect_Scr.bought_ply_16 = systemData.boughtPly_16;
+                playerSelect_Scr.bought_ply_17 = systemData.boughtPly_17;
+                playerSelect_Scr.bought_ply_18 = systemData.boughtPly_18;
+                playerSelect_Scr.bought_ply_19 = systemData.boughtPly_19;
+                playerSelect_Scr.bought_ply_20 = systemData.boughtPly_20;
+                playerSelect_Scr.bought_ply_21 = systemData.boughtPly_21;
+                playerSelect_Scr.bought_ply_22 = systemData.boughtPly_22;
+                playerSelect_Scr.bought_ply_23 = systemData.boughtPly_23;
 
-                characterSelectCoin.chosen_Character = systemData.chosenCharacter;
+                playerSelect_Scr.chosen_Character = systemData.chosenCharacter;
             }
             /*VIDEO SCENE WORK*/
             else if (thisScene_Name == "Video_Scene")
