@@ -74,8 +74,8 @@ public class MainMenu_Scr : MonoBehaviour
 
 	public void Cancel_Btn_Pressed(){
 		GameObject.Find ("Audio_Effects").GetComponent<AudioEffects_Scr>().PlayEffect("CameraRotate");
-		GameObject _theBtn_Name = EventSystem.current.currentSelectedGameObject;
-		HideShow (_theBtn_Name.transform.parent.gameObject, "Hide");
+		GameObject _theBtn_Obj = EventSystem.current.currentSelectedGameObject;
+		HideShow (_theBtn_Obj.transform.parent.gameObject, "Hide");
 	}
 
 	public void Quit_Btn_Pressed(){

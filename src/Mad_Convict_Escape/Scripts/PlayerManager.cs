@@ -75,11 +75,11 @@ public class PlayerManager : MonoBehaviour
                     }
                     GameObject playerPain = GameObject.Find("PlayerPain");
                     Vector3 pos_ = GameObject.Find("MainPlayer").transform.position;
-                    Vector3 pos_pos_Image = GameObject.Find("MainCamera").GetComponent<Camera>().WorldToScreenPoint(pos_);
+                    Vector3 pos_Image = GameObject.Find("MainCamera").GetComponent<Camera>().WorldToScreenPoint(pos_);
 
                     GameObject _plyrPain = Instantiate(playerPain);
                     _plyrPain.transform.SetParent(GameObject.Find("Canvas").transform);
-                    _plyrPain.transform.position = pos_pos_Image;
+                    _plyrPain.transform.position = pos_Image;
                     _plyrPain.name = "PainClone";
                     _plyrPain.GetComponent<Pain_Scr>().enabled = true;
                 }

@@ -48,8 +48,8 @@ public class Bolt_scr : MonoBehaviour {
                 transform.SetParent(deadZomb.transform, true);
 
                 //Create Loot
-                int alpha = Random.Range(0, 3);
-                if (alpha == 2) {
+                int loot_Ch = Random.Range(0, 3);
+                if (loot_Ch == 2) {
                     GameObject gold = Instantiate(GameObject.Find("LootGold"));
                     gold.transform.position = deadZomb.transform.Find("Shad").transform.position;
                     gold.name = "GoldlootClone";
